@@ -36,7 +36,7 @@ public class FPSInputController : MonoBehaviour {
 		if (zoom_slider.value >= 0.05f && called == false) {
 			GameObject.FindGameObjectWithTag ("fade").SendMessage ("fade_in");
 			called = true;
-		} else if (zoom_slider.value <= 0.05f && called == true) {
+		} else if (zoom_slider.value < 0.05f && called == true) {
 			GameObject.FindGameObjectWithTag ("fade").SendMessage ("fade_in");
 			called = false;
 		}

@@ -13,7 +13,7 @@ public class level_selection_locking : MonoBehaviour {
 		levels_unlocked = PlayerPrefs.GetInt ("levels_unlocked");
 		mission_selected = main_menu_1.mission_no;
 		level_selected = PlayerPrefs.GetInt ("Last_selected_level");
-		Animator anim = unlocked_levels [level_selected].GetComponent<Animator> ();
+		Animator anim = unlocked_levels [level_selected % mission_sel_locking.levels_in_mission].GetComponent<Animator> ();
 
 		int locked_level_no;
 		// Levels to show unlocked: the remainder for the mission in progress, none for later

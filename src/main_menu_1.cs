@@ -203,6 +203,7 @@ public class main_menu_1 : MonoBehaviour {
 		// Set before the panel is activated because level_selection_locking reads mission_no in
 		// OnEnable.
 		mission_no = mission_no1;
+		level_selection_panel.SetActive (false);
 		level_selection_panel.SetActive (true);
 		Camera.main.SendMessage ("Click");
 	}

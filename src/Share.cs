@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Share : MonoBehaviour {
+
+	public void share_game () {
+		Application.OpenURL ("mailto:?subject=Sniper&body=" + links.rate_us_link);
+	}
+}
