@@ -24,7 +24,6 @@ public static class scenes {
 	static void build_menu () {
 		main_menu_1 menu_script = make ("main_menu", "Untagged", true).AddComponent<main_menu_1> ();
 		menu_script.gameObject.AddComponent<links> ();
-		menu_script.gameObject.AddComponent<Share> ();
 		switch_button ("music_btn", true);
 		switch_button ("sound_btn", false);
 		menu_script.store_panel = make ("store_panel", "store", false);
@@ -60,7 +59,6 @@ public static class scenes {
 		InGameGUI gui = make ("ingamegui", "ingamegui", true).AddComponent<InGameGUI> ();
 		gui.gameObject.AddComponent<GameManager> ();
 		gui.gameObject.AddComponent<time_controller> ();
-		gui.gameObject.AddComponent<Share> ();
 		gui.time_remain = 120;
 		gui.ingame_penel = gui.ingame_panel = make ("ingame_panel", "Untagged", false);
 		gui.mission_objective_panel = make ("mission_objective_panel", "Untagged", true);
@@ -94,6 +92,8 @@ public static class scenes {
 		main_camera.AddComponent<Camera> ();
 		fill (main_camera.AddComponent<sound_controller> ());
 		make ("ads", "ads_obj", true).AddComponent<ads_manager> ();
+		// On an object of its own, so that a share_game tap reaches only the menu's or the HUD's.
+		make ("share", "Untagged", true).AddComponent<Share> ();
 	}
 
 	static GameObject make (string name, string tag, bool active) {
