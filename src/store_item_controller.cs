@@ -5,11 +5,11 @@ public class store_item_controller : MonoBehaviour {
 	InGameGUI gui_script;
 
 	void Start () {
+		gui_script = GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ();
 		calculate_variable_values ();
 	}
 
 	public void calculate_variable_values () {
-		gui_script = GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ();
 		gui_script.set_items_gui_values (PlayerPrefs.GetInt ("air_strike_count"), PlayerPrefs.GetInt ("medic_pack_count"), PlayerPrefs.GetInt ("shield_count"));
 	}
 

@@ -8,6 +8,7 @@ public class level_tests : game_test {
 	public void the_hud_starts_full_with_the_saved_counts () {
 		PlayerPrefs.SetInt ("air_strike_count", 4);
 		PlayerPrefs.SetInt ("medic_pack_count", 1);
+		GameManager.soldier_killed = 3;
 		scenes.start ("1");
 		Assert.Equal ("100", text ("health_value_count"));
 		Assert.Equal (1, find<Image> ("Health_img").fillAmount);
