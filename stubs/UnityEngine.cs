@@ -11,7 +11,7 @@ namespace UnityEngine {
 		static List<string> scene_names = new List<string> ();
 		static List<Action> scene_builders = new List<Action> ();
 		static List<(MonoBehaviour script, string method, float due)> invokes = new List<(MonoBehaviour, string, float)> ();
-		static bool loading;
+		internal static bool loading;
 		const float frame_length = 0.02f;
 		internal static int pending_level = -1;
 		public static List<GameObject> objects = new List<GameObject> ();
@@ -48,12 +48,6 @@ namespace UnityEngine {
 				}
 			}
 			return true;
-		}
-
-		internal static void enable_after_load (GameObject obj) {
-			if (!loading) {
-				obj.enable ();
-			}
 		}
 
 		// Frames for that much real time, each moving game time on by its length times Time.timeScale.
@@ -127,8 +121,8 @@ namespace UnityEngine {
 		public void SetActive (bool value) {
 			if (active != value) {
 				active = value;
-				if (value) {
-					Engine.enable_after_load (this);
+				if (value && !Engine.loading) {
+					enable ();
 				}
 			}
 		}
