@@ -189,7 +189,9 @@ public class InGameGUI : MonoBehaviour {
 		
 		ingame_penel.SetActive (false);
 		pause_panel.SetActive (true);
-		adv_obj.SetActive (true);
+		if (adv_obj != null) {
+			adv_obj.SetActive (true);
+		}
 		// Time.timeScale persists across scene loads, so restart, home and next all reset it to 1
 		// before loading.
 		Time.timeScale = 0;
@@ -253,7 +255,9 @@ public class InGameGUI : MonoBehaviour {
 	public void buy_button_pressed ()
 	{
 		// panel if an unsuccesful attempt
-		adv_obj.SetActive (false);
+		if (adv_obj != null) {
+			adv_obj.SetActive (false);
+		}
 		if (store_panel != null) {
 			store_panel.SetActive (true);
 			// Passing level_fail_panel lets the store return to the fail screen when it closes.

@@ -51,6 +51,10 @@ public class level_tests : game_test {
 		tap ("ingamegui home_btn_pressed");
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.Equal (1, Time.timeScale);
+		scenes.start ("1");
+		script<InGameGUI> ().adv_obj = null;
+		Assert.Contains ("click_sound plays", output (() => tap ("ingamegui paused_btn_pressed")));
+		Assert.Equal (1, script<InGameGUI> ().Mode);
 	}
 
 	[Fact]
@@ -158,6 +162,7 @@ public class level_tests : game_test {
 	public void a_lost_level_pays_nothing_and_the_store_returns_to_it () {
 		PlayerPrefs.SetInt ("total_coins", 5);
 		scenes.start ("1");
+		script<InGameGUI> ().adv_obj = null;
 		tap ("ingamegui game_lost_called");
 		Assert.True (shown ("level_fail_panel"));
 		Assert.Equal (5, PlayerPrefs.GetInt ("total_coins"));
