@@ -90,8 +90,8 @@ public class InGameGUI : MonoBehaviour {
 	{
 		Mode = 0;
 		player_health = 100;
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 	}
 

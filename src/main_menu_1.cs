@@ -225,7 +225,7 @@ public class main_menu_1 : MonoBehaviour {
 	public void level_btn_pressed(int level_no_pressed){
 		level_no = level_no_pressed;
 		// Converts to a global level number at 30 per mission. Mission 2, level 5 gives 65.
-		level_no = level_no + (mission_no * 30);
+		level_no = level_no + (mission_no * mission_sel_locking.levels_in_mission);
 		mission_selection_panel.SetActive (false);
 		GameManager.level_no = level_no;
 		// Persisted so level_selection_locking can read it on its next enable.
