@@ -29,7 +29,7 @@ public class InGameGUI : MonoBehaviour {
 
 	private int soldier_killed;
 	private int head_shot_count;
-	private int infantry_units_killed;
+	private int humvee_destroyed;
 	private int heli_destroyed;
 	private int total_coins;
 	private int player_health;
@@ -74,7 +74,7 @@ public class InGameGUI : MonoBehaviour {
 	private bool loading;
 	public Text level_fail_text;
 	private bool once_temp;
-	private array_start_pos arrayy_start_pos_script;
+	private array_start_pos array_start_pos_script;
 	private float native_width = 1280f;
 	private float native_height = 800f;
 	private string[] failure_string = {
@@ -101,7 +101,7 @@ public class InGameGUI : MonoBehaviour {
 		store_script = this.gameObject.GetComponent<store> ();
 		time_script = FindObjectOfType (typeof(time_controller)) as time_controller;
 		level_no = GameManager.level_no;
-		arrayy_start_pos_script = GameObject.FindGameObjectWithTag ("env").GetComponent<array_start_pos> ();
+		array_start_pos_script = GameObject.FindGameObjectWithTag ("env").GetComponent<array_start_pos> ();
 		total_level_rockets = enemy_spawner.max_rockets;
 		store_controller = GameObject.FindGameObjectWithTag ("store_item_controller").GetComponent<store_item_controller> ();
 
@@ -124,9 +124,9 @@ public class InGameGUI : MonoBehaviour {
 		health_changes (overall_damage);
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		agent_arrive_or_not = false;
-		if (!arrayy_start_pos_script.is_prisonor_level) {
+		if (!array_start_pos_script.is_prisonor_level) {
 			timer_image.SetActive (false);
-			time_remain = arrayy_start_pos_script.total_time;
+			time_remain = array_start_pos_script.total_time;
 			time_remain_text.enabled = false;
 		}
 		language_number = PlayerPrefs.GetInt ("language_selected");
@@ -138,7 +138,7 @@ public class InGameGUI : MonoBehaviour {
 	{
 		// Once game_is_ended has set is_game_ended, the clock stops updating, and it never runs on
 		// levels that are not prisoner levels.
-		if (is_game_ended || !arrayy_start_pos_script.is_prisonor_level) {
+		if (is_game_ended || !array_start_pos_script.is_prisonor_level) {
 			return;
 		}
 		// Shows minutes and seconds as "00:00". For example, 125.4 seconds gives Floor(2.09) =
@@ -160,8 +160,8 @@ public class InGameGUI : MonoBehaviour {
 
 	public void bullet_fired ()
 	{
-		if (!arrayy_start_pos_script.is_escape_mission) {
-			if (arrayy_start_pos_script.is_simple_level) {
+		if (!array_start_pos_script.is_escape_mission) {
+			if (array_start_pos_script.is_simple_level) {
 			} else {
 				
 				if (agent_arrive_or_not) {
@@ -311,12 +311,12 @@ public class InGameGUI : MonoBehaviour {
 		}
 	}
 
-	public void yes_or_no (int temp)
+	public void yes_or_no (int answer)
 	{
-		if (temp == 1) {
+		if (answer == 1) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 1);
-		} else if (temp == 0) {
+		} else if (answer == 0) {
 			want_to_rate.SetActive (false);
 			rate_us_panel.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 0);
@@ -344,13 +344,13 @@ public class InGameGUI : MonoBehaviour {
 	{
 		soldier_killed = GameManager.soldier_killed;
 		head_shot_count = GameManager.head_shot_count;
-		infantry_units_killed = GameManager.humvee_destroyed;
+		humvee_destroyed = GameManager.humvee_destroyed;
 		heli_destroyed = GameManager.heli_destroyed;
-		int soldier_total_coins = Random.Range (4, 8);
+		int coins_per_soldier = Random.Range (4, 8);
 		// Random.Range with ints excludes the upper bound, so each soldier is worth 4 to 7 coins.
 		// For example, 3 soldiers at 5 coins, 1 humvee and 1 heli give 15 + 5 + 10 = 30, and 2
 		// head shots add 10 for 40.
-		total_coins = soldier_killed * soldier_total_coins + infantry_units_killed * 5 + heli_destroyed * 10;
+		total_coins = soldier_killed * coins_per_soldier + humvee_destroyed * 5 + heli_destroyed * 10;
 
 		int head_shots_additional_coins = 5 * head_shot_count;
 		total_coins = total_coins + head_shots_additional_coins;

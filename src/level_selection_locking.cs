@@ -15,26 +15,26 @@ public class level_selection_locking : MonoBehaviour {
 		level_selected = PlayerPrefs.GetInt ("Last_selected_level");
 		Animator anim = unlocked_levels [level_selected % mission_sel_locking.levels_in_mission].GetComponent<Animator> ();
 
-		int locked_level_no;
+		int unlocked_level_no;
 		// Levels to show unlocked: the remainder for the mission in progress, none for later
 		// missions, all for earlier ones. With 10 per mission and 23 unlocked, mission 2 shows 3.
 		if (levels_unlocked / mission_sel_locking.levels_in_mission == mission_selected) {
-			locked_level_no = levels_unlocked % mission_sel_locking.levels_in_mission;
+			unlocked_level_no = levels_unlocked % mission_sel_locking.levels_in_mission;
 		} else if (levels_unlocked / mission_sel_locking.levels_in_mission < mission_selected) {
-			locked_level_no = 0;
+			unlocked_level_no = 0;
 		} else {
-			locked_level_no = levels_unlocked;
+			unlocked_level_no = levels_unlocked;
 		}
 		// Index 0 is never touched.
 		for (int i = 1; i <= mission_sel_locking.levels_in_mission; i++) {
 			//unlocked
-			if (i <= locked_level_no) {
+			if (i <= unlocked_level_no) {
 				unlocked_levels [i].SetActive (true);
 			} else {
 				unlocked_levels [i].SetActive (false);
 			}
 			//locked
-			if (i > locked_level_no) {
+			if (i > unlocked_level_no) {
 				locked_levels [i].SetActive (true);
 			} else {
 				locked_levels [i].SetActive (false);

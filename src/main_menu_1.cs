@@ -129,14 +129,14 @@ public class main_menu_1 : MonoBehaviour {
 		share_panel.SetActive (true);
 	}
 	//Main Panel-->Rate Us Panel -->Y Btn
-	public void yes_or_no(int temp){
+	public void yes_or_no(int answer){
 		// 1 remembers the answer and shows the share popup, 0 remembers it and quits. Other values
 		// do nothing.
-		if (temp == 1) {
+		if (answer == 1) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 1);
 			show_pop_up ();
-		} else if(temp == 0) {
+		} else if(answer == 0) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 0);
 			Application.Quit ();
@@ -199,10 +199,10 @@ public class main_menu_1 : MonoBehaviour {
 
 	//---------------------------------------------Buttons Starts-----------MIssion Selection Panel---------------------------------------//
 	//Level SelectionPanel-->Mission btn Button
-	public void mission_btn_pressed(int mission_no1){
+	public void mission_btn_pressed(int mission_no_pressed){
 		// Set before the panel is activated because level_selection_locking reads mission_no in
 		// OnEnable.
-		mission_no = mission_no1;
+		mission_no = mission_no_pressed;
 		level_selection_panel.SetActive (false);
 		level_selection_panel.SetActive (true);
 		Camera.main.SendMessage ("Click");
