@@ -118,10 +118,9 @@ public class InGameGUI : MonoBehaviour {
 		}
 
 		update_soldier_killed ();
-		int overall_damage = 0;
 
 		// Zero damage paints full health and sets the text at startup.
-		health_changes (overall_damage);
+		health_changes (0);
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		agent_arrive_or_not = false;
 		if (!array_start_pos_script.is_prisonor_level) {
@@ -143,8 +142,7 @@ public class InGameGUI : MonoBehaviour {
 		}
 		// Shows minutes and seconds as "00:00". For example, 125.4 seconds gives Floor(2.09) =
 		// "02" and 5.4 rounded to "05", so "02:05".
-		string time_string = Mathf.Floor (time_remain / 60).ToString ("00") + ":" + (time_remain % 60).ToString ("00");
-		time_remain_text.text = time_string;
+		time_remain_text.text = Mathf.Floor (time_remain / 60).ToString ("00") + ":" + (time_remain % 60).ToString ("00");
 		// Running out of time loses the level. Under 10 seconds the text turns red.
 		if (time_remain <= 0f) {
 			manager_script.game_lost_called ();
@@ -352,21 +350,15 @@ public class InGameGUI : MonoBehaviour {
 		// head shots add 10 for 40.
 		total_coins = soldier_killed * coins_per_soldier + humvee_destroyed * 5 + heli_destroyed * 10;
 
-		int head_shots_additional_coins = 5 * head_shot_count;
-		total_coins = total_coins + head_shots_additional_coins;
+		total_coins = total_coins + 5 * head_shot_count;
 		// let's do the basic calculations first
-		int level_un = PlayerPrefs.GetInt ("levels_unlocked");
 		// Playing the highest unlocked level or beyond adds 20 + 5 * level_no. Level 3 adds 35.
-		// The head shot variable is reused to hold this bonus.
-		if (level_no >= level_un) {
-			head_shots_additional_coins = 20 + 5 * level_no;
-			total_coins = total_coins + head_shots_additional_coins;
+		if (level_no >= PlayerPrefs.GetInt ("levels_unlocked")) {
+			total_coins = total_coins + 20 + 5 * level_no;
 		}
 		// lets calculate the coins for success game
 		if (game_status) {
-			int t_coins = PlayerPrefs.GetInt ("total_coins");
-			t_coins = t_coins + total_coins;
-			PlayerPrefs.SetInt ("total_coins", t_coins);
+			PlayerPrefs.SetInt ("total_coins", PlayerPrefs.GetInt ("total_coins") + total_coins);
 			// updating the lavel no
 			int temp_level_no = PlayerPrefs.GetInt ("levels_unlocked");
 			// Only beating the frontier level unlocks the next one. The 3 extra air strikes are
@@ -374,9 +366,7 @@ public class InGameGUI : MonoBehaviour {
 			if (level_no >= temp_level_no) {
 				// code to give player extra air strike on level complete
 				if (temp_level_no == 9) {
-					int as_count = PlayerPrefs.GetInt ("air_strike_count");
-					as_count = as_count + 3;
-					PlayerPrefs.SetInt ("air_strike_count", as_count);
+					PlayerPrefs.SetInt ("air_strike_count", PlayerPrefs.GetInt ("air_strike_count") + 3);
 				}
 				temp_level_no = temp_level_no + 1;
 				PlayerPrefs.SetInt ("levels_unlocked", temp_level_no);
@@ -490,9 +480,7 @@ public class InGameGUI : MonoBehaviour {
 	{
 		// calculate_scores has already stored total_coins once, so adding it again makes the
 		// stored gain double. For example, 40 earned becomes 80 saved and 80 shown.
-		int t_coins = PlayerPrefs.GetInt ("total_coins");
-		t_coins = t_coins + total_coins;
-		PlayerPrefs.SetInt ("total_coins", t_coins);
+		PlayerPrefs.SetInt ("total_coins", PlayerPrefs.GetInt ("total_coins") + total_coins);
 		doubled_panel.SetActive (true);
 		total_coins = total_coins + total_coins;
 		double_coins_text.text = total_coins.ToString ();
@@ -501,9 +489,7 @@ public class InGameGUI : MonoBehaviour {
 
 	public void share_add_coins ()
 	{
-		int t_coins = PlayerPrefs.GetInt ("total_coins");
-		t_coins = t_coins + 100;
-		PlayerPrefs.SetInt ("total_coins", t_coins);
+		PlayerPrefs.SetInt ("total_coins", PlayerPrefs.GetInt ("total_coins") + 100);
 		total_coins = total_coins + 100;
 		
 		game_end_total_coins.text = total_coins.ToString ();
