@@ -360,16 +360,16 @@ public class InGameGUI : MonoBehaviour {
 		if (game_status) {
 			PlayerPrefs.SetInt ("total_coins", PlayerPrefs.GetInt ("total_coins") + total_coins);
 			// updating the lavel no
-			int temp_level_no = PlayerPrefs.GetInt ("levels_unlocked");
+			int levels_unlocked = PlayerPrefs.GetInt ("levels_unlocked");
 			// Only beating the frontier level unlocks the next one. The 3 extra air strikes are
 			// granted when the unlocked count is 9 before it goes up.
-			if (level_no >= temp_level_no) {
+			if (level_no >= levels_unlocked) {
 				// code to give player extra air strike on level complete
-				if (temp_level_no == 9) {
+				if (levels_unlocked == 9) {
 					PlayerPrefs.SetInt ("air_strike_count", PlayerPrefs.GetInt ("air_strike_count") + 3);
 				}
-				temp_level_no = temp_level_no + 1;
-				PlayerPrefs.SetInt ("levels_unlocked", temp_level_no);
+				levels_unlocked = levels_unlocked + 1;
+				PlayerPrefs.SetInt ("levels_unlocked", levels_unlocked);
 			}
 			Camera.main.SendMessage ("play_mission_accomplish_sound", SendMessageOptions.DontRequireReceiver);
 
